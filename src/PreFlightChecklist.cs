@@ -31,10 +31,10 @@ namespace preflightchecklist{
 			openChecklistButton.ToolTip = "Pre-Flight Checklist";
 			// The button shows only in the editor and SPH scenes.
 			openChecklistButton.Visibility = new Toolbar.GameScenesVisibility(GameScenes.EDITOR, GameScenes.SPH);
+			RenderingManager.AddToPostDrawQueue(0, new Callback(OnDraw));
 			openChecklistButton.OnClick += (e) => {
 				    // OnDraw draws only while visable is true, so a click flips the flag rather
 				    // than removing the callback.
-				    RenderingManager.AddToPostDrawQueue(0, new Callback(OnDraw));
 					visable = !visable;
 			};
 		}
@@ -125,10 +125,11 @@ namespace preflightchecklist{
 		}
 
 		/// <summary>
-		/// Removes the toolbar button when this component is destroyed.
+		/// Removes the toolbar button and the draw callback when this component is destroyed.
 		/// </summary>
 		internal void OnDestroy(){
 			openChecklistButton.Destroy();
+			RenderingManager.RemoveFromPostDrawQueue(0, new Callback(OnDraw));
 		}
 	}
 }

@@ -25,8 +25,10 @@ namespace KSP{
 			queue[queueSpot] = queue.GetValueOrDefault(queueSpot) + drawFunction;
 		}
 
+		public static void RemoveFromPostDrawQueue(int queueSpot, Callback drawFunction) => queue[queueSpot] -= drawFunction;
+
 		/// <summary>Draws one frame by calling the queue in spot order, and returns its lines.</summary>
-		public static List<string> Draw() => GUI.Frame(() => queue.Values.ToList().ForEach(callback => callback()));
+		public static List<string> Draw() => GUI.Frame(() => queue.Values.ToList().ForEach(callback => callback?.Invoke()));
 	}
 
 	public static class AddonLoader{

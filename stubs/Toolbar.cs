@@ -26,7 +26,6 @@ namespace Toolbar{
 		}
 	}
 
-	/// <summary>A button that add() made, named ns + "." + id.</summary>
 	public class IButton{
 		public string name, TexturePath, ToolTip;
 		public IVisibility Visibility;

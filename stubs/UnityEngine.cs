@@ -18,22 +18,16 @@ namespace UnityEngine{
 		public static string click;
 		public static Vector2? drag;
 		internal static List<string> lines;
-		private static HashSet<int> _drawn = new HashSet<int>();
 		private static Rect _window;
 
-		/// <summary>Draws one frame with draw and returns its lines.</summary>
 		public static List<string> Frame(Action draw){
 			lines = new List<string>();
-			_drawn.Clear();
 			draw();
 			(click, drag) = (null, null);
 			return lines;
 		}
 
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style){
-			if(!_drawn.Add(id)){
-				return clientRect;
-			}
 			lines.Add($"window {text} at {clientRect.x} {clientRect.y}");
 			_window = clientRect;
 			func(id);

@@ -39,6 +39,8 @@ public class PreFlightChecklistTests{
 		Assert.DoesNotContain(frame, line => line.StartsWith("[x]"));
 		button.Click();
 		Assert.Empty(Frame());
+		button.Click();
+		Assert.Single(Frame(), line => line.StartsWith("window"));
 	}
 
 	[Fact]
@@ -61,9 +63,11 @@ public class PreFlightChecklistTests{
 	}
 
 	[Fact]
-	public void DestroyRemovesButton(){
+	public void DestroyRemovesButtonAndWindow(){
+		button.Click();
 		AddonLoader.Destroy(addon);
 		Assert.Empty(ToolbarManager.Instance.buttons);
+		Assert.Empty(Frame());
 	}
 
 	[Fact]
