@@ -14,7 +14,7 @@ namespace preflightchecklist{
 
 		private Toolbar.IButton openChecklistButton;
 
-		private bool visable;
+		private bool visible;
 
 		private Vector2 scrollPosition;
 
@@ -33,9 +33,9 @@ namespace preflightchecklist{
 			openChecklistButton.Visibility = new Toolbar.GameScenesVisibility(GameScenes.EDITOR, GameScenes.SPH);
 			RenderingManager.AddToPostDrawQueue(0, new Callback(OnDraw));
 			openChecklistButton.OnClick += (e) => {
-				    // OnDraw draws only while visable is true, so a click flips the flag rather
+				    // OnDraw draws only while visible is true, so a click flips the flag rather
 				    // than removing the callback.
-					visable = !visable;
+					visible = !visible;
 			};
 		}
 
@@ -50,7 +50,7 @@ namespace preflightchecklist{
 		}
 
 		private void OnDraw(){
-			if (visable) {
+			if (visible) {
 				// Window id 1234 must not match any other window drawn in the same frame. Storing
 				// the returned rect keeps the position after a drag.
 				_windowPosition = GUI.Window(1234, _windowPosition, OnGUI, "Pre-Flight Checklist", _windowStyle);
