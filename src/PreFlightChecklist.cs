@@ -53,11 +53,11 @@ namespace preflightchecklist{
 			if (visible) {
 				// Window id 1234 must not match any other window drawn in the same frame. Storing
 				// the returned rect keeps the position after a drag.
-				_windowPosition = GUI.Window(1234, _windowPosition, OnGUI, "Pre-Flight Checklist", _windowStyle);
+				_windowPosition = GUI.Window(1234, _windowPosition, OnWindow, "Pre-Flight Checklist", _windowStyle);
 			}
 		}
 
-		 private void OnGUI(int windowID){
+		 private void OnWindow(int windowID){
 			
 			// Every Begin call below needs its matching End, in reverse order.
 			scrollPosition = GUILayout.BeginScrollView(scrollPosition, GUILayout.Width(320), GUILayout.Height(210));
